@@ -129,8 +129,8 @@ namespace UnityEngine {
 		internal static float clock;
 		internal const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-		// One frame: Start once, FixedUpdate and Update for each enabled behaviour of an active
-		// object, then coroutines; a scene asked for loads at the end.
+		// One frame: Start once, FixedUpdate (not while time stands) and Update for each enabled
+		// behaviour of an active object, then coroutines; a scene asked for loads at the end.
 		public static void Frame (float seconds) {
 			frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
@@ -141,7 +141,7 @@ namespace UnityEngine {
 				b.started = true;
 				Call(b, "Start");
 			}
-			foreach (var b in live) Call(b, "FixedUpdate");
+			if (Time.deltaTime > 0) foreach (var b in live) Call(b, "FixedUpdate");
 			foreach (var b in live) Call(b, "Update");
 			foreach (var c in coroutines.ToList()) {
 				if (c.done || c.frame == frameCount) continue;
