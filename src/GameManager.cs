@@ -1,4 +1,6 @@
 using UnityEngine;
+using Soomla;
+using Soomla.Store;
 
 /// <summary>
 /// Plain class, not a component, so its state survives scene loads for the whole app run.
@@ -113,6 +115,8 @@ public class GameManager
 
 	private GameManager()
 	{
+		// A purchase of the first good, the ad removal, stores the flag.
+		StoreEvents.OnMarketPurchase += (good) => { if (good.ItemId == SoomlaCore.goods[0].ItemId) remove_ads(); };
 	}
     
     // lazily created shared instance

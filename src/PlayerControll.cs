@@ -51,6 +51,7 @@ public class PlayerControll : MonoBehaviour {
 		
 		backPivot = GameObject.Find("Pivot"); //pivot the character turns around
 		controller = GetComponent<CharacterController>(); //charachter controller initialization
+		camera2 = Camera.main;
 		if(GameManager.Instance.currentLevel!=1)  //no idle camera on the tutorial level
 		{
 	 		camerMovement(true); //playing ideal position camera motion
@@ -484,6 +485,8 @@ public class PlayerControll : MonoBehaviour {
 			cameraPos1 = new Vector3(0f,3.17f,-7.76f);
 			cameraRot1 = new Vector3(7.1f,0,0);
 		}
+		camera2.transform.localPosition = cameraPos1;
+		camera2.transform.localEulerAngles = cameraRot1;
 	}
 	
 	IEnumerator randomAnimation() //playing the attack animation before the idle state is enabled
