@@ -52,6 +52,7 @@ public class PlayerControll : MonoBehaviour {
 		backPivot = GameObject.Find("Pivot"); //pivot the character turns around
 		controller = GetComponent<CharacterController>(); //charachter controller initialization
 		camera2 = Camera.main;
+		StartCoroutine(randomAnimation()); //idle state enabled after the attack animation
 		if(GameManager.Instance.currentLevel!=1)  //no idle camera on the tutorial level
 		{
 	 		camerMovement(true); //playing ideal position camera motion
@@ -149,6 +150,10 @@ public class PlayerControll : MonoBehaviour {
 				{
 					ButtonAFun();
 				}
+			}
+			if(fastState)
+			{
+				RunFastAttack(); //run forward while the run button is held
 			}
 		}
 	}
