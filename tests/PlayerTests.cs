@@ -70,11 +70,14 @@ public class PlayerTests {
 	}
 
 	[Fact]
-	public void DeathPlaysAndStopsAllMovement () {
+	public void DeathPlaysOnceAndStopsAllMovement () {
 		Game.New();
 		Game.Level(2);
 		Game.Run("set PlayerHealth 0", "wait 0.04");
 		Assert.True(Playing("Death"));
+		Game.Get<Animation>("Player").Play("Idle");
+		Game.Run("wait 0.1");
+		Assert.False(Playing("Death"));
 		Game.Level(2);
 		Game.Run("send Player AnimalDied true", "key UpArrow 0.5");
 		Assert.Equal(0, Position.z);

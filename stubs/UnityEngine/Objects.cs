@@ -52,7 +52,7 @@ namespace UnityEngine {
 			if (!activeInHierarchy) return;
 			foreach (var behaviour in GetComponents<MonoBehaviour>()) {
 				var m = behaviour.GetType().GetMethod(method, Host.flags);
-				if (m != null) Host.Invoke(behaviour, m, m.GetParameters().Length == 0 ? null : value);
+				if (m != null) Host.Invoke(behaviour, m, value);
 			}
 		}
 	}
@@ -171,10 +171,8 @@ namespace UnityEngine {
 		}
 
 		internal static void Invoke (MonoBehaviour b, MethodInfo m, object value) {
-			var type = m.GetParameters().FirstOrDefault()?.ParameterType;
-			if (value is IConvertible && type != null && !type.IsInstanceOfType(value)) value = Convert.ChangeType(value, type);
 			try {
-				if (m.Invoke(b, type == null ? null : new[] { value }) is IEnumerator routine) b.StartCoroutine(routine);
+				if (m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator routine) b.StartCoroutine(routine);
 			} catch (TargetInvocationException e) {
 				Report(e.InnerException);
 			}
