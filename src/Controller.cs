@@ -45,7 +45,7 @@ public class Controller : MonoBehaviour {
 	IEnumerator Start () {
 		MoreFunBtn.SetActive (false);
 		// Per-level kill target and starting health. Levels above 5 match no branch and keep
-		// whatever GameManager last held.
+		// whatever GameManager last held: LevelEnabler's values, set in its Start just before.
 		if(GameManager.Instance.currentLevel == 0)
 		{
 			GameManager.Instance.LevelThreshold = 0;
@@ -480,10 +480,11 @@ public class Controller : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This logs an exit event both when the app is paused and when it is resumed.
+	/// This logs an exit event when the app is paused; a resume (pauseStatus false) logs nothing.
 	/// </summary>
 	void OnApplicationPause(bool pauseStatus){
-		ConsoliAds.Instance.LogEvent("ExitGame", "Game Play Scene", "Game is Exit", 0);
+		if (pauseStatus)
+			ConsoliAds.Instance.LogEvent("ExitGame", "Game Play Scene", "Game is Exit", 0);
 	}
 	
 	public void rateUsBtn()

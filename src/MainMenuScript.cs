@@ -141,8 +141,11 @@ public class MainMenuScript : MonoBehaviour {
 	
 	void OnApplicationPause(bool pauseStatus)
 	{
-		Debug.Log ("Game is exit from MainMenu  scene****************************************************************");
-		ConsoliAds.Instance.LogEvent("ExitGame", "MainMenuScene", "Game is Exit", 0);
+		if (pauseStatus)
+		{
+			Debug.Log ("Game is exit from MainMenu  scene****************************************************************");
+			ConsoliAds.Instance.LogEvent("ExitGame", "MainMenuScene", "Game is Exit", 0);
+		}
 	}
 
 }
