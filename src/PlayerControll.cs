@@ -82,26 +82,26 @@ public class PlayerControll : MonoBehaviour {
 			Debug.Log("Death death");  // player's death state
 		}
 		//Mobile / Joystick input
-		float radFloat = joystickCircle.outputAngleRad * Mathf.Rad2Deg;	//joystick circle's angle in degrees
+		float angleFloat = joystickCircle.outputAngleRad * Mathf.Rad2Deg;	//joystick circle's angle in degrees
 		float forceFloat = joystickCircle.outputForce; 					//joystick circle's force
 	
 		if(!deathState)  //player is alive
 		{
 			// Joystick wins over the keyboard; a push of 0.8 or less, or an angle exactly on a
 			// sector edge such as 45, falls through to the arrow keys.
-			if ((radFloat>-45f && radFloat<45) && forceFloat>0.8)
+			if ((angleFloat>-45f && angleFloat<45) && forceFloat>0.8)
 			{
 				UpOperation();  //move in forward direction
 			}
-			else if((radFloat>45f && radFloat<135) && forceFloat>0.8)
+			else if((angleFloat>45f && angleFloat<135) && forceFloat>0.8)
 			{
 				RightOperation(); //move in right direction
 			}
-			else if((radFloat>-135f && radFloat < -45) && forceFloat>0.8)
+			else if((angleFloat>-135f && angleFloat < -45) && forceFloat>0.8)
 			{
 				LeftOperation();  //move in left direction
 			}
-			else if(((radFloat < -135f && radFloat > -180) || (radFloat > 135f && radFloat < 180)) && forceFloat>0.8)
+			else if(((angleFloat < -135f && angleFloat > -180) || (angleFloat > 135f && angleFloat < 180)) && forceFloat>0.8)
 			{
 				DownOperation(); //move in backward direction
 			}
