@@ -162,7 +162,7 @@ public class Controller : MonoBehaviour {
 		// In mode 1 the timer starts right away and the boxes are removed. Other modes instead
 		// show HelpDialog1 for two seconds.
 		if (GameManager.Instance.selectedMode == 1) {
-			GameManager	.Instance.startTimer = true;
+			GameManager.Instance.startTimer = true;
 			GameObject.Find("Boxes").SetActive(false);
 		}
 		else
